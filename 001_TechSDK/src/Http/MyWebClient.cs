@@ -1,0 +1,59 @@
+using System.Net;
+using System.IO;
+using System.Collections.Generic;
+using System.Web;
+using System.Text;
+
+using Newtonsoft.Json;
+
+namespace TechSDK.Http {
+	public class MyWebClient {
+		
+		// return the request response
+		public string excecute(MyRequest request)
+		{
+			string response = null;
+			
+			WebRequest _request = (WebRequest)WebRequest.Create(request.getUrl());
+			_request.Method = request.getRequestMethod();
+			
+			// The body is written before the try, so connection failures here are not caught
+			// below.
+			byte[] byteArray = Encoding.UTF8.GetBytes(request.getPostBody());
+			_request.ContentType = "application/json";
+			_request.ContentLength = byteArray.Length;
+			Stream dataStream = _request.GetRequestStream();
+			dataStream.Write(byteArray, 0, byteArray.Length);
+			dataStream.Close();
+			
+			try
+			{
+				// HTTP error statuses arrive as WebException, handled in the catch.
+				HttpWebResponse _response = (HttpWebResponse)_request.GetResponse();
+				if (_response != null)
+				{
+					StreamReader reader = new StreamReader(_response.GetResponseStream());
+					response = reader.ReadToEnd();
+					reader.Close();
+				}
+				_response.Close();
+			}
+			catch (WebException ex)
+			{
+				if (ex.Response != null) {
+					var _response = (HttpWebResponse)ex.Response;
+					var reader = new StreamReader(_response.GetResponseStream());
+					response = reader.ReadToEnd();
+					// Assumes the error body is JSON with numeric "error" and "error_description";
+					// other bodies throw here.
+					Dictionary<string, string> arr = JsonConvert.DeserializeObject<Dictionary<string, string>>(response);
+					MyError.setError(int.Parse(arr["error"]), arr["error_description"]);
+					reader.Close();
+				}
+			}
+			
+			// Null when a WebException carries no response, such as a timeout.
+			return response;
+		}
+	}
+}
