@@ -16,6 +16,8 @@ namespace TechSDK.Http {
 			
 			WebRequest _request = (WebRequest)WebRequest.Create(request.getUrl());
 			_request.Method = request.getRequestMethod();
+			// connect_timeout is in seconds, Timeout in milliseconds.
+			_request.Timeout = Constant.getTimeout() * 1000;
 			
 			// The body is written before the try, so connection failures here are not caught
 			// below.

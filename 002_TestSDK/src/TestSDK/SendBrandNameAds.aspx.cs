@@ -14,13 +14,13 @@ namespace TestSDK
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
-            // This request type takes PhoneList rather than Phone, and Campaign is sent as an
+            // This request type takes PhoneList rather than Phone, and CampaignCode is sent as an
             // empty string.
             Dictionary<string, string> phones = new Dictionary<string, string>(){
                 {"BrandName", "BRAND" },
                 {"PhoneList", "84900000001" },
                 {"Message", "Thông báo khuyến mãi" },
-                {"Campaign", "" }
+                {"CampaignCode", "" }
             };
 
             
