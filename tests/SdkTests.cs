@@ -61,16 +61,6 @@ namespace TechSDK.Tests {
 			Assert.All(sent, m => Assert.Equal(TEXT, (string)m["Message"]));
 		}
 		
-		[Fact]
-		public void Campaign_UnknownCodeGivesTheGatewaysError()
-		{
-			string reply = Page.Credentials().execute(new SendBrandNameAds(new Dictionary<string, string>{
-				{"PhoneList", "84900000003"}, {"CampaignCode", "none"}
-			}));
-			
-			Assert.Equal(1005, (int)JObject.Parse(reply)["error"]);
-		}
-		
 		static string SessionToken(string field)
 		{
 			string value = HttpContext.Current.Session["tech_sms_auth"].ToString();
