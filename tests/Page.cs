@@ -19,7 +19,7 @@ namespace TechSDK.Tests {
 		public const string LOG_FILENAME = "sdk-test.log";
 		
 		// Starts a request in a new session.
-		public static HttpContext NewSession()
+		public static void NewSession()
 		{
 			Directory.CreateDirectory(LogPath);
 			AppDomain.CurrentDomain.SetData(".appPath", Root + Path.DirectorySeparatorChar);
@@ -29,7 +29,6 @@ namespace TechSDK.Tests {
 				Guid.NewGuid().ToString("N"), new SessionStateItemCollection(), new HttpStaticObjectsCollection(),
 				20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
 			HttpContext.Current = context;
-			return context;
 		}
 		
 		// Applies the settings a page applies, with a log folder of the tests' own.
