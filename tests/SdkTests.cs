@@ -15,6 +15,20 @@ namespace TechSDK.Tests {
 	public class SdkTests {
 		const string TEXT = "Mã xác thực của bạn là 4821";
 		
+		// Hands out the SDK's web requests as usual, or to a closed port while refuse is set, and
+		// keeps the last one.
+		class Recorder : IWebRequestCreate {
+			public WebRequest last;
+			public bool refuse;
+			public WebRequest Create(Uri uri) { return last = WebRequest.CreateDefault(refuse ? new Uri("https://127.0.0.1:1" + uri.PathAndQuery) : uri); }
+		}
+		static readonly Recorder recorder = new Recorder();
+		
+		static SdkTests()
+		{
+			WebRequest.RegisterPrefix("https://sandbox.sms.example/", recorder);
+		}
+		
 		static Dictionary<string, string> Fields()
 		{
 			return new Dictionary<string, string>{
@@ -113,7 +127,7 @@ namespace TechSDK.Tests {
 		}
 		
 		[Fact]
-		public void ErrorLog_GetsTheGatewaysCodeForARefusedClientAndTheSdksForAnEmptyId()
+		public void ErrorLog_GetsTheGatewaysCodeForARefusedClientAndTheSdksForNoReplyOrAnEmptyId()
 		{
 			Page.NewSession();
 			Page.Configure();
@@ -123,6 +137,15 @@ namespace TechSDK.Tests {
 			string reply = new ClientCredentials(new Client("YOUR_CLIENT_ID", "wrong")).getAccessToken();
 			Assert.Equal(1001, (int)JObject.Parse(reply)["error"]);
 			Assert.Matches(@"^\[\d\d-\d\d-\d{4} \d\d:\d\d:\d\d\] Error\(1001\): \S", File.ReadAllLines(file).Last());
+			
+			recorder.refuse = true;
+			try {
+				reply = Page.Credentials().getAccessToken();
+			} finally {
+				recorder.refuse = false;
+			}
+			Assert.Equal(MyError.CURL_ERROR, (int)JObject.Parse(reply)["error"]);
+			Assert.EndsWith("] Error(2004): Connect timeout.", File.ReadAllLines(file).Last());
 			
 			new Client("", "YOUR_CLIENT_SECRET");
 			Assert.EndsWith("] Error(2001): 'client_id' bắt buộc và không được trống.", File.ReadAllLines(file).Last());
@@ -159,18 +182,9 @@ namespace TechSDK.Tests {
 			Assert.Equal("https://sandbox.sms.example", Constant.getEndpoint());
 		}
 		
-		// Hands out the SDK's web requests as usual and keeps the last one.
-		class Recorder : IWebRequestCreate {
-			public WebRequest last;
-			public WebRequest Create(Uri uri) { return last = WebRequest.CreateDefault(uri); }
-		}
-		
 		[Fact]
 		public void Settings_ConnectTimeoutIsAppliedToEachRequest()
 		{
-			Recorder recorder = new Recorder();
-			WebRequest.RegisterPrefix("https://sandbox.sms.example/api/push-brandname", recorder);
-			
 			Page.Credentials().execute(new SendBrandName(Fields()));
 			
 			Assert.Equal(15000, recorder.last.Timeout);

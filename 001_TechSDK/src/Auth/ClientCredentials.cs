@@ -47,8 +47,10 @@ namespace TechSDK.Auth {
 			
 			
 			access_token = web_client.excecute(request);
-			// A null response makes arr null, and the error branch below then throws.
-			Dictionary<string,string> arr = JsonConvert.DeserializeObject<Dictionary<string, string>>(access_token);
+			// No response, such as a timeout, takes the error branch below as a connect error.
+			Dictionary<string,string> arr = string.IsNullOrEmpty(access_token)
+				? new Dictionary<string, string>{ {"error", MyError.CURL_ERROR.ToString()}, {"error_description", null} }
+				: JsonConvert.DeserializeObject<Dictionary<string, string>>(access_token);
 			
 			
 			if(!string.IsNullOrEmpty(access_token)){

@@ -19,17 +19,17 @@ namespace TechSDK.Http {
 			// connect_timeout is in seconds, Timeout in milliseconds.
 			_request.Timeout = Constant.getTimeout() * 1000;
 			
-			// The body is written before the try, so connection failures here are not caught
-			// below.
 			byte[] byteArray = Encoding.UTF8.GetBytes(request.getPostBody());
 			_request.ContentType = "application/json";
 			_request.ContentLength = byteArray.Length;
-			Stream dataStream = _request.GetRequestStream();
-			dataStream.Write(byteArray, 0, byteArray.Length);
-			dataStream.Close();
 			
 			try
 			{
+				// Connection failures while the body is written are caught below too.
+				Stream dataStream = _request.GetRequestStream();
+				dataStream.Write(byteArray, 0, byteArray.Length);
+				dataStream.Close();
+				
 				// HTTP error statuses arrive as WebException, handled in the catch.
 				HttpWebResponse _response = (HttpWebResponse)_request.GetResponse();
 				if (_response != null)
@@ -46,11 +46,11 @@ namespace TechSDK.Http {
 					var _response = (HttpWebResponse)ex.Response;
 					var reader = new StreamReader(_response.GetResponseStream());
 					response = reader.ReadToEnd();
+					reader.Close();
 					// Assumes the error body is JSON with numeric "error" and "error_description";
 					// other bodies throw here.
 					Dictionary<string, string> arr = JsonConvert.DeserializeObject<Dictionary<string, string>>(response);
 					MyError.setError(int.Parse(arr["error"]), arr["error_description"]);
-					reader.Close();
 				}
 			}
 			
