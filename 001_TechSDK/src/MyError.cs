@@ -26,7 +26,7 @@ namespace TechSDK {
 		{
 			if( string.IsNullOrEmpty(message) ) {
 				// Unknown codes log an empty message rather than failing.
-				message = arrMessage.ContainsKey(code) ? arrMessage[code].ToString() : "";
+				message = arrMessage.ContainsKey(code) ? arrMessage[code] : "";
 			}
 			
 			MyException.setException(message, code);

@@ -62,7 +62,7 @@ namespace TechSDK.Auth {
 			
 			// On error the serialized error JSON is returned in place of a token; execute detects
 			// it by the word "error".
-			MyError.setError(int.Parse(arr["error"].ToString()), arr["error_description"]);
+			MyError.setError(int.Parse(arr["error"]), arr["error_description"]);
 			return JsonConvert.SerializeObject(arr);
 		}
 		

@@ -14,7 +14,7 @@ namespace TechSDK.Http {
 		{
 			string response = null;
 			
-			WebRequest _request = (WebRequest)WebRequest.Create(request.getUrl());
+			WebRequest _request = WebRequest.Create(request.getUrl());
 			_request.Method = request.getRequestMethod();
 			// connect_timeout is in seconds, Timeout in milliseconds.
 			_request.Timeout = Constant.getTimeout() * 1000;
