@@ -17,8 +17,7 @@ namespace TechSDK {
 		
 		public LogWriter()
 		{
-			Dictionary<string, object> configs = new Dictionary<string, object>();
-			configs = Constant.getLogConfig();
+			Dictionary<string, object> configs = Constant.getLogConfig();
 			
 			path = configs["log_path"].ToString().Trim();
 			if (!Directory.Exists(path))
@@ -31,8 +30,7 @@ namespace TechSDK {
 		
 	    private string getFileName(string filename)
 		{
-		    List<string> parts = new List<string>();
-		    parts = filename.Split('.').ToList();
+		    List<string> parts = filename.Split('.').ToList();
 		    string ext = "";
 		    
 		    // Only the last dot-part is the extension, e.g. "a.b.log" becomes "a.b_2024-01-31.log"
