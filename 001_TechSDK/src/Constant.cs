@@ -11,8 +11,8 @@ namespace TechSDK {
 		
 		private static string mode = MODE_SANDBOX;
 		private static Dictionary<string, string> endpoint = new Dictionary<string, string>{
-			{"live", "https://service.sms.example"},
-			{"sandbox", "https://sandbox.sms.example"}
+			{MODE_LIVE, "https://service.sms.example"},
+			{MODE_SANDBOX, "https://sandbox.sms.example"}
 		};
 		private static int connectTimeout = 30;
 		private static bool enableLog = true;

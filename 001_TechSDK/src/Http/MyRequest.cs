@@ -6,14 +6,14 @@ namespace TechSDK.Http {
 	/// Collects the JSON body fields, target path and method for one API call.
 	/// </summary>
 	public class MyRequest {
-		const string CONTENT_TYPE_JSOIN = "application/json";
+		const string CONTENT_TYPE_JSON = "application/json";
 		
 		protected Dictionary<string, string> param;
 		protected Dictionary<string, string> header;
 		protected string endpoint = "";
 		protected string action = "";
 		protected string method = "POST";
-		protected string contentType = CONTENT_TYPE_JSOIN;
+		protected string contentType = CONTENT_TYPE_JSON;
 		
 		
 		public MyRequest()
@@ -51,7 +51,7 @@ namespace TechSDK.Http {
 		// Return post body
 		public string getPostBody()
 		{
-		    if(contentType == CONTENT_TYPE_JSOIN)
+		    if(contentType == CONTENT_TYPE_JSON)
 		        return JsonConvert.SerializeObject(param);
 	        else
 	            return "";
