@@ -16,7 +16,7 @@ namespace TestSDK
         {
             // The keys are BrandName, Phone and Message; Phone holds a single number in
             // international form without a plus sign.
-            Dictionary<string, string> phones = new Dictionary<string, string>(){
+            Dictionary<string, string> arrData = new Dictionary<string, string>(){
                 {"BrandName", "XSKT" },
                 {"Phone", "84900000001" },
                 {"Message", "Thông báo khuyến mãi" }
@@ -26,7 +26,7 @@ namespace TestSDK
             var credentials = Config.getTechAuthorization();
             
             //Send Brand name
-            var sendBrandName = new TechSDK.Api.SendBrandName(phones);
+            var sendBrandName = new TechSDK.Api.SendBrandName(arrData);
             var response = credentials.execute(sendBrandName);
             // The gateway reply is shown exactly as returned.
             lbResponse.Text = response;

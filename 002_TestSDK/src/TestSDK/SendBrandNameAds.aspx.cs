@@ -16,7 +16,7 @@ namespace TestSDK
         {
             // This request type takes PhoneList rather than Phone, and CampaignCode is sent as an
             // empty string.
-            Dictionary<string, string> phones = new Dictionary<string, string>(){
+            Dictionary<string, string> arrData = new Dictionary<string, string>(){
                 {"BrandName", "BRAND" },
                 {"PhoneList", "84900000001" },
                 {"Message", "Thông báo khuyến mãi" },
@@ -27,7 +27,7 @@ namespace TestSDK
             var credentials = Config.getTechAuthorization();
             
             //Send Brand name
-            var sendBrandNameAds = new TechSDK.Api.SendBrandNameAds(phones);
+            var sendBrandNameAds = new TechSDK.Api.SendBrandNameAds(arrData);
             var response = credentials.execute(sendBrandNameAds);
             // Shows the gateway reply unchanged.
             lbResponse.Text = response;

@@ -15,7 +15,7 @@ namespace TestSDK
         protected void Page_Load(object sender, EventArgs e)
         {
             // Same keys as the regular send; the code is written into Message, not generated here.
-            Dictionary<string, string> phones = new Dictionary<string, string>(){
+            Dictionary<string, string> arrData = new Dictionary<string, string>(){
                 {"BrandName", "XSKT" },
                 {"Phone", "84900000001" },
                 {"Message", "Thông báo khuyến mãi" }
@@ -25,7 +25,7 @@ namespace TestSDK
             var credentials = Config.getTechAuthorization();
             
             //Send Brand name
-            var sendBrandNameOTP = new TechSDK.Api.SendBrandNameOTP(phones);
+            var sendBrandNameOTP = new TechSDK.Api.SendBrandNameOTP(arrData);
             // Needs the send_brandname_otp scope granted in Config.
             var response = credentials.execute(sendBrandNameOTP);
             lbResponse.Text = response;
